@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ToolsSpawner : MonoBehaviour
+{
+    public GameObject toolPref;
+    GameObject toolInst;
+    public GameObject[] spawnPoints;
+    float randomPoint;
+    int pointsAvailable;
+
+    public void SpawnTheTool()
+    {
+        // Count free points first; the random search below would never end if none were free.
+        pointsAvailable = 0;
+        for (int i = 0; i < spawnPoints.Length; i++)
+        {
+            if (spawnPoints[i].GetComponent<BonusPoint>().pointActivated == false)
+            {
+                pointsAvailable += 1;
+            }
+        }
+        if (pointsAvailable > 0)
+        {
+            do
+            {
+                // Truncating the float gives the point index.
+                randomPoint = Random.Range(0f, (float)spawnPoints.Length);
+            } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated != false);
+
+            toolInst = Instantiate(toolPref, spawnPoints[(int)randomPoint].transform);
+            // Marked taken so later calls skip this point.
+            spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated = true;
+            toolInst.transform.localPosition = new Vector3(0, 0, 0);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace UnityEngine.UI.Extensions.Examples
+{
+	/// <summary>
+	/// Data for one cell of the example scroll view.
+	/// </summary>
+	public class Example02CellDto
+	{
+		public string Message;
+	}
+}
