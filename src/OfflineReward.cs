@@ -16,6 +16,7 @@ public class OfflineReward : MonoBehaviour {
 
     void Start () {
         curRockets = rocketList.GetComponent<PlanetBehavior>().rockets;
+        offlineMoney = 0;
 
         if (PlayerPrefs.HasKey("QuitTime" + SceneManager.GetActiveScene().buildIndex))
         {
