@@ -71,37 +71,27 @@ public static class ExtensionsScene
 
     static void Click(GameObject target) => Press(target, o => o.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData()));
 
+    public static void Command(string line) => Program.Command(line, Handle, Show);
+
     /// <summary>
-    /// Every command but wait and show is followed by one frame; mouse by two, so that the cursor's
-    /// trigger has met what is under it.
+    /// mouse runs a frame of its own, so that the cursor's trigger has met what is under it.
     /// </summary>
-    public static void Command(string line)
+    static bool Handle(string[] w)
     {
-        var w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        try
+        switch (w[0])
         {
-            switch (w.Length == 0 ? "" : w[0])
-            {
-                case "scroll": Press(Find("ScrollPositionController_" + w[1]), o => o.GetComponent<ScrollPositionController>().ScrollTo(Number(w[2]))); break;
-                case "press": Click(Cells(w[1]).FirstOrDefault(c => Message(c) == "Cell " + int.Parse(w[2]))); break;
-                case "page": Click(Find("Page_" + w[1])); break;
-                case "cooldown": Click(Find("CooldownButton")); break;
-                case "mouse":
-                    Input.mousePosition = new Vector3(Number(w[1]), Number(w[2]), 0);
-                    Engine.Step();
-                    break;
-                case "click": Input.mouseButtonDown = true; break;
-                case "wait": Engine.Run(Number(w[1])); return;
-                case "show": Show(); return;
-                default: Console.WriteLine("unknown command: " + line); return;
-            }
+            case "scroll": Press(Find("ScrollPositionController_" + w[1]), o => o.GetComponent<ScrollPositionController>().ScrollTo(Number(w[2]))); break;
+            case "press": Click(Cells(w[1]).FirstOrDefault(c => Message(c) == "Cell " + int.Parse(w[2]))); break;
+            case "page": Click(Find("Page_" + w[1])); break;
+            case "cooldown": Click(Find("CooldownButton")); break;
+            case "mouse":
+                Input.mousePosition = new Vector3(Number(w[1]), Number(w[2]), 0);
+                Engine.Step();
+                break;
+            case "click": Input.mouseButtonDown = true; break;
+            default: return false;
         }
-        catch (Exception e) when (IsInputError(e))
-        {
-            Console.WriteLine("unknown command: " + line);
-            return;
-        }
-        Frame();
+        return true;
     }
 
     static void Show()

@@ -288,43 +288,31 @@ public static class GameScenes
         settings.unlockText = Make("UnlockText", button);
     }
 
-    /// <summary>
-    /// Every command but wait and show is followed by one frame, as the press would be in Unity.
-    /// </summary>
-    public static void Command(string line)
+    public static void Command(string line) => Program.Command(line, Handle, Show);
+
+    static bool Handle(string[] w)
     {
-        var w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var buttons = Find("Buttons")?.GetComponent<Buttons>();
-        try
+        switch (string.Join(" ", w.Take(w[0] == "tap" || w[0] == "collect" ? 2 : 1)))
         {
-            switch (string.Join(" ", w.Take(w.Length > 0 && (w[0] == "tap" || w[0] == "collect") ? 2 : 1)))
-            {
-                case "tap planet": Press(Find("Planet"), o => o.SendMessage("OnMouseUp")); break;
-                case "tap rocket": Press(Find("Planet").GetComponent<PlanetBehavior>().rockets[int.Parse(w[2]) - 1].GetComponent<RocketController>().rocket, o => o.SendMessage("OnMouseUp")); break;
-                case "upgrade": Press(Find("Upgrade_" + int.Parse(w[1])), o => buttons.UpgradeRocketPrefs(o)); break;
-                case "stars": Press(Find("StarsUpgrade"), o => buttons.UpgradeStars(o)); break;
-                case "next": Press(Find("NextLevelWindow"), o => buttons.NextLevelButton(o)); break;
-                case "level": Press(Find("LevelButton_" + int.Parse(w[1])), o => buttons.LevelSwitchButton(o)); break;
-                case "open": Press(Find(windows.GetValueOrDefault(w[1], w[1])), o => buttons.OpenWindow(o), false); break;
-                case "close": Press(Find(windows.GetValueOrDefault(w[1], w[1])), o => buttons.CloseWindow(o)); break;
-                case "collect offline": Press(Find("OfflineWindow"), o => buttons.CollectOfflineMoney(o)); break;
-                case "collect ufo": Press(Find("UfoWindow"), o => buttons.CollectUFOMoney(o)); break;
-                case "scroll": Find("UpgradeList").transform.position += new Vector3(Number(w[1]), 0, 0); break;
-                case "pause":
-                case "resume":
-                    foreach (var o in Engine.Objects.Where(o => o.activeInHierarchy).ToArray()) o.SendMessage("OnApplicationPause", w[0] == "pause");
-                    break;
-                case "wait": Engine.Run(Number(w[1])); return;
-                case "show": Show(); return;
-                default: Console.WriteLine("unknown command: " + line); return;
-            }
+            case "tap planet": Press(Find("Planet"), o => o.SendMessage("OnMouseUp")); break;
+            case "tap rocket": Press(Find("Planet").GetComponent<PlanetBehavior>().rockets[int.Parse(w[2]) - 1].GetComponent<RocketController>().rocket, o => o.SendMessage("OnMouseUp")); break;
+            case "upgrade": Press(Find("Upgrade_" + int.Parse(w[1])), o => buttons.UpgradeRocketPrefs(o)); break;
+            case "stars": Press(Find("StarsUpgrade"), o => buttons.UpgradeStars(o)); break;
+            case "next": Press(Find("NextLevelWindow"), o => buttons.NextLevelButton(o)); break;
+            case "level": Press(Find("LevelButton_" + int.Parse(w[1])), o => buttons.LevelSwitchButton(o)); break;
+            case "open": Press(Find(windows.GetValueOrDefault(w[1], w[1])), o => buttons.OpenWindow(o), false); break;
+            case "close": Press(Find(windows.GetValueOrDefault(w[1], w[1])), o => buttons.CloseWindow(o)); break;
+            case "collect offline": Press(Find("OfflineWindow"), o => buttons.CollectOfflineMoney(o)); break;
+            case "collect ufo": Press(Find("UfoWindow"), o => buttons.CollectUFOMoney(o)); break;
+            case "scroll": Find("UpgradeList").transform.position += new Vector3(Number(w[1]), 0, 0); break;
+            case "pause":
+            case "resume":
+                foreach (var o in Engine.Objects.Where(o => o.activeInHierarchy).ToArray()) o.SendMessage("OnApplicationPause", w[0] == "pause");
+                break;
+            default: return false;
         }
-        catch (Exception e) when (IsInputError(e))
-        {
-            Console.WriteLine("unknown command: " + line);
-            return;
-        }
-        Frame();
+        return true;
     }
 
     static string State(RocketController c) =>

@@ -51,5 +51,23 @@ public static class Program
         else press(target);
     }
 
-    public static bool IsInputError(Exception e) => e is FormatException || e is IndexOutOfRangeException;
+    /// <summary>
+    /// Runs one command line: wait and show, else the player's action that handle does, followed
+    /// by a frame; handle returns false for a command it does not know.
+    /// </summary>
+    public static void Command(string line, Func<string[], bool> handle, Action show)
+    {
+        var w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            if (w.Length > 0 && w[0] == "wait") Engine.Run(Number(w[1]));
+            else if (w.Length > 0 && w[0] == "show") show();
+            else if (w.Length > 0 && handle(w)) Frame();
+            else Console.WriteLine("unknown command: " + line);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("unknown command: " + line);
+        }
+    }
 }
