@@ -219,6 +219,15 @@ public class GameTests
     {
         Start(prefs: FirstRocketBought);
         Assert.Equal(3, Bonuses("BonusGenerator"));
+        var animation = Find("BonusPoint").transform.GetChild(0).GetComponent<Animation>();
+        int replays = 0;
+        for (int i = 0; i < 35; i++)
+        {
+            bool playing = animation.isPlaying;
+            Type("wait 0.1");
+            if (!playing && animation.isPlaying) replays++;
+        }
+        Assert.InRange(replays, 1, 3);
         Type("tap planet", "wait 1");
         Assert.Equal(2, Bonuses("BonusGenerator"));
         var output = Type("wait 10");

@@ -41,11 +41,10 @@ namespace UnityEngine
         /// <summary>
         /// Keeps an object and its children out of the scene, to be copied by Instantiate.
         /// </summary>
-        public static GameObject Prefab(GameObject original)
+        public static void Prefab(GameObject original)
         {
             original.inScene = false;
             foreach (var t in Tree(original)) objects.Remove(t.gameObject);
-            return original;
         }
 
         static IEnumerable<Transform> Tree(GameObject root) =>
@@ -267,7 +266,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time => (float)Engine.now;
         public static float deltaTime => Engine.FixedDelta;
     }
 
