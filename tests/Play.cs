@@ -45,7 +45,6 @@ static class Play
 
     public static int Scene => SceneManager.GetActiveScene().buildIndex;
     public static GameObject Find(string name) => Program.Find(name);
-    public static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
     public static ulong Money => MoneyCounter.money[Scene];
     public static RocketController Rocket(int n) => Find("Planet").GetComponent<PlanetBehavior>().rockets[n - 1].GetComponent<RocketController>();
 
