@@ -69,7 +69,7 @@ public static class ExtensionsScene
 
     static string Message(GameObject cell) => cell.transform.GetChild(0).GetComponent<Text>().text;
 
-    static void Click(GameObject target) => Press(target, o => o.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData()));
+    static void Click(GameObject target) => Press(target, o => o.GetComponent<IPointerClickHandler>()?.OnPointerClick(new PointerEventData()));
 
     public static void Command(string line) => Program.Command(line, Handle, Show);
 

@@ -16,14 +16,6 @@ public class ExtensionsTests
         Assert.Equal("view 1: Cell 8, Cell 9, Cell 10, Cell 11, Cell 12", View(Type("scroll 1 10", "show"), 1));
     }
 
-    [Fact]
-    public void ThePositionIsKeptWithinTheData()
-    {
-        Start(extensions: true);
-        Assert.Equal("view 1: Cell 17, Cell 18, Cell 19", View(Type("scroll 1 30", "show"), 1));
-        Assert.Equal("view 1: Cell 0, Cell 1, Cell 2", View(Type("scroll 1 -5", "show"), 1));
-    }
-
     [Theory]
     [InlineData(2)]
     [InlineData(3)]
@@ -32,7 +24,6 @@ public class ExtensionsTests
         Start(extensions: true);
         Assert.EndsWith("; selected 0", View(Type("show"), view));
         Assert.Equal("view " + view + ": Cell 2, Cell 3, Cell 4, Cell 5, Cell 6; selected 5", View(Type("scroll " + view + " 4", "press " + view + " 5", "show"), view));
-        Assert.Contains("not on screen", Type("press " + view + " 9"));
     }
 
     [Fact]

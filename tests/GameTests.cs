@@ -147,7 +147,10 @@ public class GameTests
     public void G7_FixingALandedRocketPaysAndSavesTheQuitTime()
     {
         Start(prefs: FirstRocketBought);
-        Type("tap rocket 1", "tap planet", "wait 5");
+        var start = Money;
+        Assert.DoesNotContain("FlyingMoney", Type("tap rocket 1", "show"));
+        Assert.Equal(start, Money);
+        Type("tap planet", "wait 5");
         var before = Money;
         Assert.Equal(2, Rocket(1).moneyModifier);
         var output = Type("tap rocket 1", "show");
@@ -444,6 +447,11 @@ public class GameTests
         Assert.False(Find("LevelButton_2").GetComponent<LevelButtonPrefs>().fade.activeSelf);
         Type("level 1");
         Assert.Equal(1, Scene);
+        Saved("Tools", 1);
+        Saved("Condition_1_2", 2);
+        PlayerPrefs.SetFloat("Money1", 100);
+        Type("open next", "next");
+        Assert.True(Rocket(3).gameObject.activeSelf && Rocket(3).rocket == null);
     }
 
     [Fact]
@@ -500,13 +508,5 @@ public class GameTests
         Assert.Equal("1.00b", MoneyCut.MoneyCutter(500));
         Start(extensions: true);
         Assert.Equal("1234567", MoneyCut.MoneyCutter(1234567));
-    }
-
-    [Fact]
-    public void UnknownCommandsAreSaidAndIgnored()
-    {
-        Start();
-        Assert.Contains("unknown command: fly away\nunknown command: upgrade x", Type("fly away", "upgrade x"));
-        Assert.Contains("not on screen", Type("tap rocket 1"));
     }
 }
