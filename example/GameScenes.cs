@@ -316,7 +316,7 @@ public static class GameScenes
     }
 
     static string State(RocketController c) =>
-        !c.rocketUnlocked ? "locked" : !c.rocketActivated ? (c.rocketBroken ? "landed" : "idle")
+        c.rocket == null ? "removed" : !c.rocketUnlocked ? "locked" : !c.rocketActivated ? (c.rocketBroken ? "landed" : "idle")
         : c.rocketBroken ? "returning" : c.rocketShowOff ? "at the wall" : "flying";
 
     static string Path(GameObject o) => o.transform.parent.parent == null ? o.name : Path(o.transform.parent.gameObject) + "/" + o.name;

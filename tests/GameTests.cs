@@ -24,6 +24,14 @@ public class GameTests
         Saved("Rocket_1_2_level", 1);
     }
 
+    static void NextLevelConditionsMet()
+    {
+        TutorialDone();
+        Saved("Tools", 1);
+        Saved("Condition_1_2", 2);
+        PlayerPrefs.SetFloat("Money1", 100);
+    }
+
     static int Bonuses(string parent)
     {
         var points = Find(parent).transform;
@@ -414,13 +422,7 @@ public class GameTests
     [Fact]
     public void G15_WithEveryConditionMetTheMegaRocketFinishesTheLevel()
     {
-        Start(prefs: () =>
-        {
-            TutorialDone();
-            Saved("Tools", 1);
-            Saved("Condition_1_2", 2);
-            PlayerPrefs.SetFloat("Money1", 100);
-        });
+        Start(prefs: NextLevelConditionsMet);
         Type("open next");
         Assert.True(Find("Background").activeSelf && !Find("BackLocked").activeSelf);
         Type("next");
@@ -436,7 +438,7 @@ public class GameTests
     [Fact]
     public void G16_LevelButtonsLoadUnlockedLevelsAndOpenTheQuestOtherwise()
     {
-        Start(prefs: TutorialDone);
+        Start(prefs: NextLevelConditionsMet);
         Assert.True(Find("LevelButton_2").GetComponent<LevelButtonPrefs>().fade.activeSelf);
         Assert.False(Find("LevelButton_1").GetComponent<LevelButtonPrefs>().fade.activeSelf);
         Type("level 2");
@@ -447,9 +449,6 @@ public class GameTests
         Assert.False(Find("LevelButton_2").GetComponent<LevelButtonPrefs>().fade.activeSelf);
         Type("level 1");
         Assert.Equal(1, Scene);
-        Saved("Tools", 1);
-        Saved("Condition_1_2", 2);
-        PlayerPrefs.SetFloat("Money1", 100);
         Type("open next", "next");
         Assert.True(Rocket(3).gameObject.activeSelf && Rocket(3).rocket == null);
     }
