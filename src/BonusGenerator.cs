@@ -37,9 +37,9 @@ public class BonusGenerator : MonoBehaviour
             }
             else if (ts.Hours < maxHours)
             {
-                // Only the minutes and seconds parts are counted. Example: maxHours 2, 30 minutes
+                // Hours, minutes and seconds are counted. Example: maxHours 2, 30 minutes
                 // away, 10 points gives 1800/7200*10 = 2.5, truncated to 2.
-                bonusesToSpawn = (int)((float)(ts.Minutes * 60 + ts.Seconds)/(maxHours*3600)*spawnPoints.Length);
+                bonusesToSpawn = (int)((float)(ts.Hours * 3600 + ts.Minutes * 60 + ts.Seconds)/(maxHours*3600)*spawnPoints.Length);
             }
         }
         else
@@ -51,13 +51,13 @@ public class BonusGenerator : MonoBehaviour
             // already activated.
             do
             {
-                randomPoint = UnityEngine.Random.Range(0f, (float)spawnPoints.Length);
+                randomPoint = UnityEngine.Random.Range(0, spawnPoints.Length);
 
             } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated);
 
             // With no saved quit time, every spawned bonus is bonuses[0].
             if (PlayerPrefs.HasKey("QuitTime" + SceneManager.GetActiveScene().buildIndex))
-                randomBonus = UnityEngine.Random.Range(0f, (float)bonuses.Length);
+                randomBonus = UnityEngine.Random.Range(0, bonuses.Length);
             else
                 randomBonus = 0;
 
@@ -89,11 +89,11 @@ public class BonusGenerator : MonoBehaviour
             {
                 do
                 {
-                    randomPoint = UnityEngine.Random.Range(0f, (float)spawnPoints.Length);
+                    randomPoint = UnityEngine.Random.Range(0, spawnPoints.Length);
 
                 } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated);
 
-                randomBonus = UnityEngine.Random.Range(0f, (float)bonuses.Length);
+                randomBonus = UnityEngine.Random.Range(0, bonuses.Length);
 
                 bonusInst = Instantiate(bonuses[(int)randomBonus], (spawnPoints[(int)randomPoint].transform));
                 spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated = true;

@@ -42,7 +42,7 @@ public class BonusSpawner : MonoBehaviour
                     secondsModifier++;
             }
             // Picked on every pass, even when no point is free.
-            randomBonus = UnityEngine.Random.Range(0f, (float)bonuses.Length);
+            randomBonus = UnityEngine.Random.Range(0, bonuses.Length);
             
             if (secondsModifier < spawnPoints.Length)
             {
@@ -50,7 +50,7 @@ public class BonusSpawner : MonoBehaviour
                 // Ends because the check above guarantees a free point exists.
                 do
                 {
-                    randomPoint = UnityEngine.Random.Range(0f, (float)spawnPoints.Length);
+                    randomPoint = UnityEngine.Random.Range(0, spawnPoints.Length);
 
                 } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated);
 

@@ -13,7 +13,7 @@ public class LevelButtonPrefs : MonoBehaviour {
     {
         // levelNumber doubles as the scene build index; a locked level or the current one shows
         // the quest panel instead of loading.
-        if (levelNumber != SceneManager.GetActiveScene().buildIndex && levelNumber <= PlayerPrefs.GetInt("LevelsUnlocked")) {
+        if (levelNumber != SceneManager.GetActiveScene().buildIndex && (levelNumber <= PlayerPrefs.GetInt("LevelsUnlocked") || levelNumber == 1)) {
             if (levelNumber != SceneManager.GetActiveScene().buildIndex) {
                 SceneManager.LoadSceneAsync(levelNumber);
             }

@@ -121,7 +121,7 @@ public class RocketBehavior : MonoBehaviour {
         if(curController.secondsInFlight > 2)
             yield return new WaitForSeconds(curController.secondsInFlight / curController.speedModifier);
         else if (curController.secondsInFlight > 1)
-            yield return new WaitForSeconds(1 / curController.speedModifier);
+            yield return new WaitForSeconds(1f / curController.speedModifier);
         else yield return new WaitForSeconds(0);
         // Only broken rockets react to the planet trigger, so this marks the return leg.
         curController.rocketBroken = true;

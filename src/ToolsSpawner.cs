@@ -24,8 +24,8 @@ public class ToolsSpawner : MonoBehaviour
         {
             do
             {
-                // Truncating the float gives the point index.
-                randomPoint = Random.Range(0f, (float)spawnPoints.Length);
+                // The int Range excludes its max, so this is a point index.
+                randomPoint = Random.Range(0, spawnPoints.Length);
             } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated != false);
 
             toolInst = Instantiate(toolPref, spawnPoints[(int)randomPoint].transform);

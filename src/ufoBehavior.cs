@@ -21,22 +21,22 @@ public class UfoBehavior : MonoBehaviour
         {
             if (!direction)
             {
-                this.gameObject.transform.position += new Vector3(xSpeed, ySpeed, this.gameObject.transform.position.z);
+                this.gameObject.transform.position += new Vector3(xSpeed, ySpeed, 0);
             }
             else
             {
-                this.gameObject.transform.position += new Vector3(xSpeed, -ySpeed, this.gameObject.transform.position.z);
+                this.gameObject.transform.position += new Vector3(xSpeed, -ySpeed, 0);
             }
         }
         else
         {
             if (!direction)
             {
-                this.gameObject.transform.position -= new Vector3(xSpeed, ySpeed, this.gameObject.transform.position.z);
+                this.gameObject.transform.position -= new Vector3(xSpeed, ySpeed, 0);
             }
             else
             {
-                this.gameObject.transform.position -= new Vector3(xSpeed, -ySpeed, this.gameObject.transform.position.z);
+                this.gameObject.transform.position -= new Vector3(xSpeed, -ySpeed, 0);
             }
         }
     }

@@ -248,6 +248,7 @@ public class GameTests
 
     [Theory]
     [InlineData(50, 2)]
+    [InlineData(90, 3)]
     [InlineData(180, 3)]
     public void BonusGeneratorSharesThePointsByTimeAway(int minutesAway, int bonuses)
     {
@@ -438,7 +439,13 @@ public class GameTests
     [Fact]
     public void G16_LevelButtonsLoadUnlockedLevelsAndOpenTheQuestOtherwise()
     {
-        Start(prefs: NextLevelConditionsMet);
+        Start(prefs: () =>
+        {
+            NextLevelConditionsMet();
+            Saved("CurrentScene", 2);
+        });
+        Type("level 1");
+        Assert.Equal(1, Scene);
         Assert.True(Find("LevelButton_2").GetComponent<LevelButtonPrefs>().fade.activeSelf);
         Assert.False(Find("LevelButton_1").GetComponent<LevelButtonPrefs>().fade.activeSelf);
         Type("level 2");

@@ -86,6 +86,11 @@ namespace UnityEngine
             float value = min + (float)generator.NextDouble() * (max - min);
             return value < max ? value : min;
         }
+
+        /// <summary>
+        /// min inclusive, max exclusive.
+        /// </summary>
+        public static int Range(int min, int max) => generator.Next(min, max);
     }
 
     public static class Debug
