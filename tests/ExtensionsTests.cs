@@ -9,7 +9,7 @@ public class ExtensionsTests
     static string View(string output, int n) => output.Split('\n').Last(l => l.StartsWith("view " + n + ":"));
 
     [Fact]
-    public void U1_TheScrollViewShowsTheCellsAroundItsPosition()
+    public void TheScrollViewShowsTheCellsAroundItsPosition()
     {
         Start(extensions: true);
         Assert.Equal("view 1: Cell 0, Cell 1, Cell 2", View(Type("show"), 1));
@@ -19,7 +19,7 @@ public class ExtensionsTests
     [Theory]
     [InlineData(2)]
     [InlineData(3)]
-    public void U2_U3_PressingACellSelectsIt(int view)
+    public void PressingACellSelectsIt(int view)
     {
         Start(extensions: true);
         Assert.EndsWith("; selected 0", View(Type("show"), view));
@@ -27,7 +27,7 @@ public class ExtensionsTests
     }
 
     [Fact]
-    public void U4_APageIndicatorMovesTheSnapToItsPage()
+    public void APageIndicatorMovesTheSnapToItsPage()
     {
         Start(extensions: true);
         var snap = Find("HorizontalScrollSnap").GetComponent<HorizontalScrollSnap>();
@@ -38,7 +38,7 @@ public class ExtensionsTests
     }
 
     [Fact]
-    public void U5_TheSoftMaskFollowsTheCooldown()
+    public void TheSoftMaskFollowsTheCooldown()
     {
         Start(extensions: true);
         var mask = Find("CooldownButton").GetComponent<SoftMaskScript>();
@@ -51,7 +51,7 @@ public class ExtensionsTests
     }
 
     [Fact]
-    public void U6_TheVRCursorFollowsTheMouseAndClicksWhatItTouches()
+    public void TheVRCursorFollowsTheMouseAndClicksWhatItTouches()
     {
         Start(extensions: true);
         Type("mouse 400 300");

@@ -39,7 +39,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G1_StartInitialisesFacebookAndReturnsToTheLastLevel()
+    public void StartInitialisesFacebookAndReturnsToTheLastLevel()
     {
         Start(prefs: () =>
         {
@@ -55,7 +55,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_ResumeActivatesTheAppAndPauseDoesNothing()
+    public void ResumeActivatesTheAppAndPauseDoesNothing()
     {
         Start();
         Assert.Equal(1, Count(Type("pause"), "FB ActivateApp"));
@@ -63,7 +63,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_MoneyIsKeptPerLevelAndFlashesOnChange()
+    public void MoneyIsKeptPerLevelAndFlashesOnChange()
     {
         Start(prefs: TutorialDone);
         Assert.Equal(10f, PlayerPrefs.GetFloat("Money1"));
@@ -79,7 +79,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_BuyingARocketUnlocksItAndRefreshesItsButton()
+    public void BuyingARocketUnlocksItAndRefreshesItsButton()
     {
         Start();
         var output = Type("upgrade 2");
@@ -121,7 +121,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_TappingThePlanetLaunchesEveryIdleRocket()
+    public void TappingThePlanetLaunchesEveryIdleRocket()
     {
         Start(prefs: BothRocketsBought);
         var angle = Find("Planet").transform.eulerAngles.z;
@@ -133,7 +133,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_ARocketParksAtTheWallThenReturnsBrokenAndLands()
+    public void ARocketParksAtTheWallThenReturnsBrokenAndLands()
     {
         Start();
         Type("upgrade 1", "tap planet", "wait 0.8");
@@ -152,7 +152,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_FixingALandedRocketPaysAndSavesTheQuitTime()
+    public void FixingALandedRocketPaysAndSavesTheQuitTime()
     {
         Start(prefs: FirstRocketBought);
         var start = Money;
@@ -171,7 +171,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G17_TutorialStepsFollowThePlayAndShowTheirObjects()
+    public void TutorialStepsFollowThePlayAndShowTheirObjects()
     {
         Start();
         var tutorial = Find("Tutorial").GetComponent<Tutorial>();
@@ -207,7 +207,7 @@ public class GameTests
     [InlineData(true, false, false)]
     [InlineData(false, true, false)]
     [InlineData(false, false, true)]
-    public void G8_BonusesHitInFlight(bool money, bool time, bool tool)
+    public void BonusesHitInFlight(bool money, bool time, bool tool)
     {
         Start(prefs: FirstRocketBought);
         var point = Find("BonusPoint").GetComponent<BonusPoint>();
@@ -226,7 +226,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_BonusGeneratorFillsEveryPointThenRefillsATakenOne()
+    public void BonusGeneratorFillsEveryPointThenRefillsATakenOne()
     {
         Start(prefs: FirstRocketBought);
         Assert.Equal(3, Bonuses("BonusGenerator"));
@@ -258,7 +258,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_BonusSpawnerAddsOneAPassWaitingLongerAsPointsFill()
+    public void BonusSpawnerAddsOneAPassWaitingLongerAsPointsFill()
     {
         Start(prefs: () => Saved("CurrentScene", 2));
         Assert.Equal(1, Bonuses("BonusSpawner"));
@@ -275,7 +275,7 @@ public class GameTests
     [Theory]
     [InlineData(1, 5UL)]
     [InlineData(12, 300UL)]
-    public void G10_AStarPaysHidesAndComesBack(int starLevel, ulong pay)
+    public void AStarPaysHidesAndComesBack(int starLevel, ulong pay)
     {
         Start(prefs: () =>
         {
@@ -293,7 +293,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G11_StarsUpgradeOnlyOnceTheLockRocketIsBought()
+    public void StarsUpgradeOnlyOnceTheLockRocketIsBought()
     {
         Start(prefs: () =>
         {
@@ -316,7 +316,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G12_EachPurchaseSpawnsAToolOnAFreePointAndTheCounterShowsThem()
+    public void EachPurchaseSpawnsAToolOnAFreePointAndTheCounterShowsThem()
     {
         Start(prefs: () =>
         {
@@ -336,7 +336,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G13_ARocketHittingAUfoOpensItsRewardToCollect()
+    public void ARocketHittingAUfoOpensItsRewardToCollect()
     {
         Start(prefs: BothRocketsBought);
         Type("wait 9.8");
@@ -375,7 +375,7 @@ public class GameTests
     [Theory]
     [InlineData(180, true, "$14400")]
     [InlineData(5, false, null)]
-    public void G14_AnOfflineRewardWaitsAfterTenMinutesAway(int minutesAway, bool shown, string reward)
+    public void AnOfflineRewardWaitsAfterTenMinutesAway(int minutesAway, bool shown, string reward)
     {
         Start(prefs: () =>
         {
@@ -402,7 +402,7 @@ public class GameTests
     [InlineData(0, 2, "Tools needed: 1")]
     [InlineData(1, 1, "Rockets needed: 2")]
     [InlineData(1, 2, "Money needed: $100")]
-    public void G15_TheFirstUnmetConditionFliesUp(int tools, int rockets, string text)
+    public void TheFirstUnmetConditionFliesUp(int tools, int rockets, string text)
     {
         Start(prefs: () =>
         {
@@ -421,7 +421,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G15_WithEveryConditionMetTheMegaRocketFinishesTheLevel()
+    public void WithEveryConditionMetTheMegaRocketFinishesTheLevel()
     {
         Start(prefs: NextLevelConditionsMet);
         Type("open next");
@@ -437,7 +437,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G16_LevelButtonsLoadUnlockedLevelsAndOpenTheQuestOtherwise()
+    public void LevelButtonsLoadUnlockedLevelsAndOpenTheQuestOtherwise()
     {
         Start(prefs: () =>
         {
@@ -461,7 +461,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G18_WindowsOpenAndClose()
+    public void WindowsOpenAndClose()
     {
         Start(prefs: FirstRocketBought);
         Type("open ufo");
@@ -472,7 +472,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G19_SmallParts()
+    public void TheBuyPriceShowsTheWallsTurnAndTheListStopsAtItsStart()
     {
         Start();
         Assert.Equal("$40", Find("BuyRocket").GetComponent<BuyRocket>().priceText.GetComponent<Text>().text);
