@@ -10,8 +10,8 @@ public class BonusGenerator : MonoBehaviour
     public GameObject[] bonuses;
     public GameObject[] spawnPoints;
 
-    private float randomBonus;
-    private float randomPoint;
+    private int randomBonus;
+    private int randomPoint;
 
     private static int secondsModifier;
 
@@ -53,7 +53,7 @@ public class BonusGenerator : MonoBehaviour
             {
                 randomPoint = UnityEngine.Random.Range(0, spawnPoints.Length);
 
-            } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated);
+            } while (spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated);
 
             // With no saved quit time, every spawned bonus is bonuses[0].
             if (PlayerPrefs.HasKey("QuitTime" + SceneManager.GetActiveScene().buildIndex))
@@ -61,8 +61,8 @@ public class BonusGenerator : MonoBehaviour
             else
                 randomBonus = 0;
 
-            bonusInst = Instantiate(bonuses[(int)randomBonus], (spawnPoints[(int)randomPoint].transform));
-            spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated = true;
+            bonusInst = Instantiate(bonuses[randomBonus], (spawnPoints[randomPoint].transform));
+            spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated = true;
             bonusInst.transform.localPosition = new Vector3(0, 0, 0);
         }
 
@@ -91,12 +91,12 @@ public class BonusGenerator : MonoBehaviour
                 {
                     randomPoint = UnityEngine.Random.Range(0, spawnPoints.Length);
 
-                } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated);
+                } while (spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated);
 
                 randomBonus = UnityEngine.Random.Range(0, bonuses.Length);
 
-                bonusInst = Instantiate(bonuses[(int)randomBonus], (spawnPoints[(int)randomPoint].transform));
-                spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated = true;
+                bonusInst = Instantiate(bonuses[randomBonus], (spawnPoints[randomPoint].transform));
+                spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated = true;
                 bonusInst.transform.localPosition = new Vector3(0, 0, 0);
 
                 secondsToSpawnModifier++;

@@ -9,8 +9,8 @@ public class BonusSpawner : MonoBehaviour
     public GameObject[] spawnPoints;
 
     
-    private float randomBonus;
-    private float randomPoint;
+    private int randomBonus;
+    private int randomPoint;
 
     private static int secondsModifier;
 
@@ -52,10 +52,10 @@ public class BonusSpawner : MonoBehaviour
                 {
                     randomPoint = UnityEngine.Random.Range(0, spawnPoints.Length);
 
-                } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated);
+                } while (spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated);
 
-                bonusInst = Instantiate(bonuses[(int)randomBonus], (spawnPoints[(int)randomPoint].transform));
-                spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated = true;
+                bonusInst = Instantiate(bonuses[randomBonus], (spawnPoints[randomPoint].transform));
+                spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated = true;
                 bonusInst.transform.localPosition = new Vector3(0, 0, 0);
             }
 

@@ -49,7 +49,7 @@ public class OfflineReward : MonoBehaviour {
                     // Per rocket: money × level / secondsInFlight / decreaseMoney in integer
                     // division, then × seconds away capped at maxTime. Example: 10 × 3 / 4 = 7, /
                     // 2 = 3, × 600 = 1800. secondsInFlight and decreaseMoney must be non-zero.
-                    offlineMoney += ((ulong)curRockets[i].GetComponent<RocketController>().rocketMoney * (ulong)curRockets[i].GetComponent<RocketController>().rocketLevel) / (ulong)curRockets[i].GetComponent<RocketController>().secondsInFlight / decreaseMoney * (ulong)timeModifier;
+                    offlineMoney += (curRockets[i].GetComponent<RocketController>().rocketMoney * (ulong)curRockets[i].GetComponent<RocketController>().rocketLevel) / (ulong)curRockets[i].GetComponent<RocketController>().secondsInFlight / decreaseMoney * (ulong)timeModifier;
                 }
             }
 

@@ -53,7 +53,7 @@ public class StarBehavior : MonoBehaviour
                 flyingMoneyInst.GetComponent<TextMesh>().characterSize = 0.08f;
             }
             // Stored as a float, one key per level build index.
-            PlayerPrefs.SetFloat("Money" + SceneManager.GetActiveScene().buildIndex, (float)MoneyCounter.money[SceneManager.GetActiveScene().buildIndex]);
+            PlayerPrefs.SetFloat("Money" + SceneManager.GetActiveScene().buildIndex, MoneyCounter.money[SceneManager.GetActiveScene().buildIndex]);
 
             // Hide rather than deactivate, which would stop the respawn coroutine.
             this.gameObject.GetComponent<SpriteRenderer>().enabled = false;

@@ -6,7 +6,7 @@ public class ToolsSpawner : MonoBehaviour
     public GameObject toolPref;
     GameObject toolInst;
     public GameObject[] spawnPoints;
-    float randomPoint;
+    int randomPoint;
     int pointsAvailable;
 
     public void SpawnTheTool()
@@ -26,11 +26,11 @@ public class ToolsSpawner : MonoBehaviour
             {
                 // The int Range excludes its max, so this is a point index.
                 randomPoint = Random.Range(0, spawnPoints.Length);
-            } while (spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated != false);
+            } while (spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated != false);
 
-            toolInst = Instantiate(toolPref, spawnPoints[(int)randomPoint].transform);
+            toolInst = Instantiate(toolPref, spawnPoints[randomPoint].transform);
             // Marked taken so later calls skip this point.
-            spawnPoints[(int)randomPoint].GetComponent<BonusPoint>().pointActivated = true;
+            spawnPoints[randomPoint].GetComponent<BonusPoint>().pointActivated = true;
             toolInst.transform.localPosition = new Vector3(0, 0, 0);
         }
     }

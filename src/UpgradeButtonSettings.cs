@@ -93,7 +93,7 @@ public class UpgradeButtonSettings : MonoBehaviour {
         levelText.GetComponent<Text>().text = rocket.GetComponent<RocketController>().rocketLevel.ToString();
         // The ring shows progress within the current block of ten. Level 23 fills 0.3, and every
         // multiple of 10 shows an empty ring.
-        levelCircle.GetComponent<Image>().fillAmount = (float)((float)rocket.GetComponent<RocketController>().rocketLevel % 10f / 10f);
+        levelCircle.GetComponent<Image>().fillAmount = rocket.GetComponent<RocketController>().rocketLevel % 10f / 10f;
 	}
 	
 	// Update is called once per frame
@@ -187,7 +187,7 @@ public class UpgradeButtonSettings : MonoBehaviour {
 
         secondsText.GetComponent<Text>().text = rocket.GetComponent<RocketController>().secondsInFlight.ToString() + "s";
         levelText.GetComponent<Text>().text = rocket.GetComponent<RocketController>().rocketLevel.ToString();
-        levelCircle.GetComponent<Image>().fillAmount = (float)((float)rocket.GetComponent<RocketController>().rocketLevel % 10f / 10f);
+        levelCircle.GetComponent<Image>().fillAmount = rocket.GetComponent<RocketController>().rocketLevel % 10f / 10f;
         gameObject.GetComponent<Animation>().Play();
     }
 }

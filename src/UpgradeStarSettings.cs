@@ -135,7 +135,7 @@ public class UpgradeStarSettings : MonoBehaviour {
         profitText.GetComponent<Text>().text = "$" + MoneyCut.MoneyCutter(curProfit);
 
         levelText.GetComponent<Text>().text = thisStars.starLevel.ToString();
-        levelCircle.GetComponent<Image>().fillAmount = (float)((float)thisStars.starLevel % 10f / 10f);
+        levelCircle.GetComponent<Image>().fillAmount = thisStars.starLevel % 10f / 10f;
         gameObject.GetComponent<Animation>().Play();
     }
 }
