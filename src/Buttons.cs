@@ -31,8 +31,7 @@ public class Buttons : MonoBehaviour
         }
         if (price <= MoneyCounter.money[SceneManager.GetActiveScene().buildIndex])
         {
-            GameObject buyEffectRocket;
-            buyEffectRocket = Instantiate(buyEffect, (button.GetComponent<UpgradeButtonSettings>().rocket.gameObject.GetComponent<RocketController>().rocket.transform));
+            Instantiate(buyEffect, (button.GetComponent<UpgradeButtonSettings>().rocket.gameObject.GetComponent<RocketController>().rocket.transform));
             rocketControl.rocketLevel += 1;
             // Level 1 after the increment means this was the first purchase. It unlocks the
             // rocket, counts it toward the scene condition, and ends the tutorial for Rocket_1_1.
@@ -60,7 +59,6 @@ public class Buttons : MonoBehaviour
     public void UpgradeStars(GameObject button)
     {
 
-        GameObject stars = (button.GetComponent<UpgradeStarSettings>().stars.gameObject);
         StarsSpawner starControl = (button.GetComponent<UpgradeStarSettings>().stars.gameObject.GetComponent<StarsSpawner>());
         ulong price;
         // Same curve as rockets, but the multiplier from level 10 is (level/10)*5. Example:
