@@ -11,7 +11,7 @@ public class MoneyCut : MonoBehaviour {
     {
         string finalString;
         string inString;
-        string myInt;
+        string leadingDigits;
         int numOfSymbols;
         if (SceneManager.GetActiveScene().buildIndex == 1)
         {
@@ -21,52 +21,52 @@ public class MoneyCut : MonoBehaviour {
             // takes "123"; 7 % 3 == 1 puts the point after one digit, giving "1.23m".
             if (numOfSymbols >= 6)
             {
-                myInt = inString.Substring(0, 3);
+                leadingDigits = inString.Substring(0, 3);
                 // The remainder places the point: 1 gives x.xx, 2 gives xx.x, 0 gives none.
                 if (numOfSymbols % 3 == 1)
                 {
-                    myInt = myInt.Substring(0, 1) + "." + myInt.Substring(1);
+                    leadingDigits = leadingDigits.Substring(0, 1) + "." + leadingDigits.Substring(1);
                 }
                 else if (numOfSymbols % 3 == 2)
                 {
-                    myInt = myInt.Substring(0, 2) + "." + myInt.Substring(2);
+                    leadingDigits = leadingDigits.Substring(0, 2) + "." + leadingDigits.Substring(2);
                 }
 
                 // The suffix follows the digit count; exactly six digits give 123456 as "123k".
                 switch (numOfSymbols)
                 {
                     case 6:
-                        finalString = myInt + "k";
+                        finalString = leadingDigits + "k";
                         break;
                     case 7:
                     case 8:
                     case 9:
-                        finalString = myInt + "m";
+                        finalString = leadingDigits + "m";
                         break;
                     case 10:
                     case 11:
                     case 12:
-                        finalString = myInt + "b";
+                        finalString = leadingDigits + "b";
                         break;
                     case 13:
                     case 14:
                     case 15:
-                        finalString = myInt + "t";
+                        finalString = leadingDigits + "t";
                         break;
                     case 16:
                     case 17:
                     case 18:
-                        finalString = myInt + "q";
+                        finalString = leadingDigits + "q";
                         break;
                     case 19:
                     case 20:
                     case 21:
-                        finalString = myInt + "Q";
+                        finalString = leadingDigits + "Q";
                         break;
                     case 22:
                     case 23:
                     case 24:
-                        finalString = myInt + "s";
+                        finalString = leadingDigits + "s";
                         break;
                     default:
                         finalString = inString;
@@ -90,19 +90,19 @@ public class MoneyCut : MonoBehaviour {
                 // Under three digits the whole string is kept, with no point inserted.
                 if (numOfSymbols >=3)
                 {
-                    myInt = inString.Substring(0, 3);
+                    leadingDigits = inString.Substring(0, 3);
                     if (numOfSymbols % 3 == 1)
                     {
-                        myInt = myInt.Substring(0, 1) + "." + myInt.Substring(1);
+                        leadingDigits = leadingDigits.Substring(0, 1) + "." + leadingDigits.Substring(1);
                     }
                     else if (numOfSymbols % 3 == 2)
                     {
-                        myInt = myInt.Substring(0, 2) + "." + myInt.Substring(2);
+                        leadingDigits = leadingDigits.Substring(0, 2) + "." + leadingDigits.Substring(2);
                     }
                 }
                 else
                 {
-                    myInt = inString;
+                    leadingDigits = inString;
                 }
 
                 switch (numOfSymbols)
@@ -110,42 +110,42 @@ public class MoneyCut : MonoBehaviour {
                     case 1:
                     case 2:
                     case 3:
-                        finalString = myInt + "m";
+                        finalString = leadingDigits + "m";
                         break;
                     case 4:
                     case 5:
                     case 6:
-                        finalString = myInt + "b";
+                        finalString = leadingDigits + "b";
                         break;
                     case 7:
                     case 8:
                     case 9:
-                        finalString = myInt + "t";
+                        finalString = leadingDigits + "t";
                         break;
                     case 10:
                     case 11:
                     case 12:
-                        finalString = myInt + "q";
+                        finalString = leadingDigits + "q";
                         break;
                     case 13:
                     case 14:
                     case 15:
-                        finalString = myInt + "Q";
+                        finalString = leadingDigits + "Q";
                         break;
                     case 16:
                     case 17:
                     case 18:
-                        finalString = myInt + "s";
+                        finalString = leadingDigits + "s";
                         break;
                     case 19:
                     case 20:
                     case 21:
-                        finalString = myInt + "S";
+                        finalString = leadingDigits + "S";
                         break;
                     case 22:
                     case 23:
                     case 24:
-                        finalString = myInt + "o";
+                        finalString = leadingDigits + "o";
                         break;
                     default:
                         finalString = inString;
